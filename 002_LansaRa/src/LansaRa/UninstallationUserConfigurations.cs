@@ -1,0 +1,12 @@
+using LansaRa;
+
+namespace LansaRa
+{
+    /// <summary>
+    /// Holds the removal choice of whether configurations are removed; defaults to false.
+    /// </summary>
+    internal static class UninstallationUserConfigurations
+    {
+        internal static bool RemoveConfigurations;
+    }
+}
