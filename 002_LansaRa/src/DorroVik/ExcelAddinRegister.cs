@@ -8,7 +8,6 @@ using System.Dynamic;
 using System.Security.Cryptography;
 using System.Globalization;
 
-using LansaRa.Presentation;
 using LansaRa.Translations;
 
 namespace DorroVik

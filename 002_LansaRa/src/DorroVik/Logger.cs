@@ -1,4 +1,3 @@
-using LansaRa.Presentation;
 using System;
 using System.Collections.Generic;
 using System.IO;

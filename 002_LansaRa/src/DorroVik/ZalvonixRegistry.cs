@@ -5,7 +5,6 @@ using Microsoft.Win32;
 using System.Reflection;
 using System.Linq;
 
-using LansaRa.Presentation;
 
 namespace DorroVik
 {

@@ -1,5 +1,4 @@
 using DorroVik;
-using DorroVik.Properties;
 using System;
 using System.Globalization;
 using System.Linq;

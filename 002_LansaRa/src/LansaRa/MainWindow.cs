@@ -304,7 +304,7 @@ namespace LansaRa
             get
             {
                 // Any mode other than Normal, that is Silent or VerySilent, counts as one-click.
-                return isDemoInstaller || UserConfigurations.installationMode != UserConfigurations.InstallationMode.Normal;
+                return isDemoInstaller || UserConfigurations.installationMode != UserConfigurations.InstallationMode.Visible;
             }
         }
 

@@ -7,6 +7,6 @@ namespace LansaRa
     /// </summary>
     internal static class UninstallationUserConfigurations
     {
-        internal static bool RemoveConfigurations;
+        internal static bool RemoveConfigurations { get => DorroVik.UserConfigurations.Wipe; set => DorroVik.UserConfigurations.Wipe = value; }
     }
 }

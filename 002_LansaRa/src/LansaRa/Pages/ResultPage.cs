@@ -14,7 +14,7 @@ namespace LansaRa.Pages
         {
             get
             {
-                return Strings.PAGE_RESULT_TITLE;
+                return Strings.PAGE_UNINSTALLATION_RESULT_TITLE;
             }
         }
 
