@@ -42,6 +42,7 @@ namespace DorroVik
 
         public static InstallationResult InstallationProcess()
         {
+            UserConfigurations.oneClickInstallationMode = ComponentFilesInstalled(Config.availableClientComponents.First(x => x.Name == "ExcelAddin")) ? OneClickInstallationMode.Update : OneClickInstallationMode.Fresh;
             ZalvonixRegistry.CreateRegistryInformation();
             
             const int stepsForDownloadProgress = 10;

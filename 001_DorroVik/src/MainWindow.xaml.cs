@@ -324,9 +324,9 @@ namespace DorroVik
         public bool isDemoInstaller => _isDemoInstaller.Value;
 
         /// <summary>
-        /// Demo installers and every mode other than Manual count as one-click.
+        /// Demo installers and every mode other than Visible count as one-click.
         /// </summary>
-        public bool isOneClickInstaller => isDemoInstaller || UserConfigurations.installationMode != UserConfigurations.InstallationMode.Manual;
+        public bool isOneClickInstaller => isDemoInstaller || UserConfigurations.installationMode != UserConfigurations.InstallationMode.Visible;
         #endregion Properties
 
         public MainWindow()

@@ -116,7 +116,7 @@ namespace DorroVik.Pages
             // then closes whether or not components failed.
             if (MainWindow.instance.isOneClickInstaller)
             {
-                if (UserConfigurations.installationMode == OneClickInstallationMode.Fresh)
+                if (UserConfigurations.oneClickInstallationMode == OneClickInstallationMode.Fresh)
                 {
                     OpenCTA();
                 }

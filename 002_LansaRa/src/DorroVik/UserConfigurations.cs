@@ -79,6 +79,21 @@ namespace DorroVik
         public static bool IsTrialInstalled = false;
         public static bool Wipe = false;
 
+        /// <summary>
+        /// The trial installer downloads its connections with this ID; set by the static config.
+        /// </summary>
+        public static string TrialId;
+
+        /// <summary>
+        /// A connections file given on the command line replaces the add-in's existing one.
+        /// </summary>
+        public static bool ShouldOverwriteConnectionsFile => customConnectionsPath != null && File.Exists(ExcelConnectionsFilePath);
+
+        /// <summary>
+        /// Set when the installation starts: Update when the Excel add-in's files were there already.
+        /// </summary>
+        public static OneClickInstallationMode oneClickInstallationMode = OneClickInstallationMode.Fresh;
+
 
         [SavePropertyValue(customName: null, converter: null, mode: SavePropertyValueAttribute.SavePropertyMode.ReadWrite)]
         public static string PreviousExcelAddinPath;
@@ -100,4 +115,6 @@ namespace DorroVik
             }
         }
     }
+
+    public enum OneClickInstallationMode { Fresh, Update }
 }

@@ -303,7 +303,7 @@ namespace LansaRa
         {
             get
             {
-                // Any mode other than Normal, that is Silent or VerySilent, counts as one-click.
+                // Any mode other than Visible, that is Silent or VerySilent, counts as one-click.
                 return isDemoInstaller || UserConfigurations.installationMode != UserConfigurations.InstallationMode.Visible;
             }
         }
