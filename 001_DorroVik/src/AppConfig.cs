@@ -106,6 +106,7 @@ namespace DorroVik
 
         protected override void OnStartup(StartupEventArgs e)
         {
+            ExitIfNotSingleton();
             base.OnStartup(e);
             // Static config is loaded first, then registry settings, then command-line options, so
             // each later source overrides the earlier ones.

@@ -57,11 +57,12 @@ namespace DorroVik
                 IncreaseInstallationProgress();
             }
 
-            ProvideUninstaller();
-
             bool excel = !string.IsNullOrEmpty(UserConfigurations.customSourceExcelAddinPath);
             bool office = !string.IsNullOrEmpty(UserConfigurations.customSourceOfficeAddinPath);
             var installResult = !excel && !office ? DoDownloadPart(stepsForDownloadProgress) : DoLocalPart(excel, office);
+            // Provided after the install part, which removes the old version's registered files.
+            ProvideUninstaller();
+            ProvideUpdaterExecuteable();
             if (installResult != InstallationResult.Success) return InstallationResult.Failed;
             IncreaseInstallationProgress();
 
@@ -415,7 +416,7 @@ namespace DorroVik
                 catch (Exception e)
                 {
                     Logger.LogError(e, 0);
-                    ExcelAddinRegister.CreateExcelRegistryEntries(false);
+                    ExcelAddinRegister.CreateOfficeRegistryEntries(false);
                 }
             });
 

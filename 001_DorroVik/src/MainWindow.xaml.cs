@@ -470,10 +470,12 @@ namespace DorroVik
             // List order is the wizard order, and progress is computed from its length.
             this.wizardPages = new List<WizardPage>() {
                 new StartPage(),
+                new LicensePage(),
                 new WindowsFeaturesPage(),
                 new PrerequisiteProgressPage(),
                 new WindowsFeaturesRestartPage(),
                 new InstallDirPage(),
+                new FinalPage(),
                 new InstallationProgress(),
                 new ResultPage()
             };

@@ -101,5 +101,27 @@ namespace DorroVik.Tests
                 Registry.LocalMachine.DeleteSubKeyTree(uninstallPath + Config.ProductGuid, false);
             }
         }
+
+        [Fact]
+        public void TheOfficeAddinAloneGetsItsOfficeRegistryValues()
+        {
+            const string officeAddinPath = "Software\\Zalvonix\\Palo\\OAddin";
+            var excelAddin = Config.availableClientComponents.First(x => x.Name == "ExcelAddin");
+            excelAddin.Selected = false;
+            try
+            {
+                ExcelAddinRegister.CreateOfficeRegistryEntries(false);
+                using (var key = Registry.CurrentUser.OpenSubKey(officeAddinPath))
+                {
+                    Assert.Equal(1, key.GetValue("Active"));
+                    Assert.Equal("False", key.GetValue("UpdateBookmarks"));
+                }
+            }
+            finally
+            {
+                excelAddin.Selected = true;
+                Registry.CurrentUser.DeleteSubKeyTree("Software\\Zalvonix", false);
+            }
+        }
     }
 }

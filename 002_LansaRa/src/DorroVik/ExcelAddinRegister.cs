@@ -352,8 +352,8 @@ namespace DorroVik
 			RegistryKey CUbaseKey = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Default);
 			RegistryKey Ubase = RegistryKey.OpenBaseKey(RegistryHive.Users, RegistryView.Default); // registry values under this key will be shared among all logged in users
 
-			// Office values are written when the ExcelAddin component is selected.
-			Component officeAddin = Config.availableClientComponents.FirstOrDefault(x => x.Name == "ExcelAddin");
+			// Office values are written when the OfficeAddin component is selected.
+			Component officeAddin = Config.availableClientComponents.FirstOrDefault(x => x.Name == "OfficeAddin");
 			if (officeAddin != null && officeAddin.Selected)
 			{
 				RegistryKey CUoAddin = CUbaseKey.OpenSubKey("Software\\Zalvonix\\Palo\\OAddin", true);
