@@ -29,8 +29,8 @@ namespace DorroVik
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
         {
             // This uses the pair from the last Convert call, which the instance shares across all
-            // bindings. The comparison is by reference, so boxed equal values compare false.
-            return new object[] { trueValue, falseValue, value == trueValue };
+            // bindings. The comparison is by value, so boxed equal values compare true.
+            return new object[] { trueValue, falseValue, Equals(value, trueValue) };
         }
     }
 }

@@ -247,7 +247,7 @@ namespace DorroVik
 
         static InstallationResult InstallComponent(Component component, InstallationProgressHandler progressHandler)
         {
-            DownloadAndExtractComponent(component, progressHandler);
+            if (DownloadAndExtractComponent(component, progressHandler) != InstallationResult.Success) return InstallationResult.Failed;
 
             var installationResult = InstallationResult.Success;
             switch (component.Name)
@@ -500,7 +500,7 @@ namespace DorroVik
                                       progressHandler?.extractCompleted?.Invoke(component);
                                   }, retries: 3);
 
-            return InstallationResult.Success;
+            return r;
         }
 
         static string GetTmpFileName(string fileName, bool? isZip = null)
@@ -517,7 +517,17 @@ namespace DorroVik
         {
             if (component.customInstallationHandler == null || component.customInstallationHandler.customComponentsMap == null)
             {
-                ZipFile.ExtractToDirectory(tmpPath, component.InstallationPath);
+                // Files of an earlier installation are overwritten; entries stay inside the folder.
+                using (var archive = ZipFile.OpenRead(tmpPath))
+                {
+                    foreach (var entry in archive.Entries)
+                    {
+                        string path = Path.GetFullPath(Path.Combine(component.InstallationPath, entry.FullName));
+                        if (!path.StartsWith(Path.GetFullPath(component.InstallationPath) + Path.DirectorySeparatorChar)) throw new IOException("Archive entry outside the installation folder: " + entry.FullName);
+                        Directory.CreateDirectory(Path.GetDirectoryName(path));
+                        if (entry.Name != "") entry.ExtractToFile(path, true);
+                    }
+                }
                 return;
             }
             

@@ -38,9 +38,9 @@ namespace DorroVik
             get { return _currentWizardPage; }
             set
             {
-                // PageWillDisappear must run only once per change. ShowNextPage calls it itself
-                // and sets the flag so it is skipped here. The flag is cleared for the next
-                // change.
+                // PageWillDisappear must run only once per change. ShowNextPage and
+                // ShowPreviousPage call it themselves and set the flag so it is skipped here. The
+                // flag is cleared for the next change.
                 if (_currentWizardPage != value)
                 {
                     // handle new value
@@ -402,6 +402,7 @@ namespace DorroVik
                 else
                 {
                     this.Close();
+                    return;
                 }
             } while (!this.wizardPages[nextPageIndex].ShouldShowPage());
 
@@ -415,8 +416,6 @@ namespace DorroVik
 
         internal void ShowPreviousPage()
         {
-            CurrentWizardPage.PageWillDisappear();
-
             var nextPageIndex = this.CurrentPageIndex;
             do
             {
@@ -427,6 +426,9 @@ namespace DorroVik
             if (nextPageIndex >= 0) {
                 if (this.CurrentWizardPage == null || this.CurrentWizardPage.ShowingPreviousPage(wizardPages[nextPageIndex]))
                 {
+                    // The page is told once, and only when it is really left.
+                    this.CurrentWizardPage.PageWillDisappear();
+                    this.PageWillDisappearCalled = true;
                     this.CurrentPageIndex = nextPageIndex;
                 }
             }
@@ -452,8 +454,8 @@ namespace DorroVik
                 this.CancelButtonShown = false;
             }
 
-            // Back is disabled on the first page.
-            this.BackButtonEnabled = index != 0;
+            // Back is disabled when no earlier page is shown.
+            this.BackButtonEnabled = this.wizardPages.Take(index).Any(x => x.ShouldShowPage());
         }
 
         private void CopyLogToClipboard()
@@ -482,9 +484,9 @@ namespace DorroVik
 
             if (UserConfigurations.installationMode == UserConfigurations.InstallationMode.VerySilent)
             {
-                // VerySilent mode hides the window but keeps its taskbar entry.
+                // VerySilent mode hides the window and its taskbar entry.
                 this.Visibility = Visibility.Hidden;
-                this.ShowInTaskbar = true;
+                this.ShowInTaskbar = false;
             }
 
             if (isOneClickInstaller)

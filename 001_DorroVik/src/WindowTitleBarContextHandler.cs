@@ -59,9 +59,9 @@ namespace DorroVik
                     // IDs follow the item index, separators included, so _SettingsSysMenuID + 1
                     // can collide with _AboutSysMenuID.
                     int sysMenuID = _SettingsSysMenuID + i;
-                    // Calling this twice on any window with a non-empty key at the same index
-                    // throws, because handlerMap is static and Add rejects duplicate keys.
-                    handlerMap.Add(sysMenuID, items[key]);
+                    // handlerMap is static, so calling this again with a non-empty key at the
+                    // same index replaces the earlier action.
+                    handlerMap[sysMenuID] = items[key];
                     InsertMenu(menuHandle, position, MF_BYPOSITION, sysMenuID, key);
                 }
                 else

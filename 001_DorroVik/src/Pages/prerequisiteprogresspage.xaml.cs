@@ -39,7 +39,7 @@ namespace DorroVik.Pages
                     if (result == OptInstallationResult.Failed)
                     {
                         Logger.Alert("Could not install the Prerequisites.\nPlease install them manually.", "Error while installing Prerequisites.", Logger.AlertStyle.Error);
-                        MainWindow.instance.ShowPreviousPage();
+                        MainWindow.instance.Dispatcher.Invoke(() => MainWindow.instance.ShowPreviousPage());
                         return;
                     }
                     else if (result == OptInstallationResult.SuccessRestartNeeded)

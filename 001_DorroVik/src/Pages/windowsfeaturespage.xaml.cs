@@ -117,7 +117,7 @@ namespace DorroVik.Pages
             stopTimerChecks();
         }
 
-        private Thread timerCheckThread;
+        private CancellationTokenSource timerCheckCancellation;
         /// <summary>
         /// The value is in milliseconds, so there is one check per second.
         /// </summary>
@@ -125,29 +125,28 @@ namespace DorroVik.Pages
 
         private void runTimerChecks()
         {
+            // The cancellation is kept so that stopTimerChecks can end polling when the page
+            // disappears.
+            var cancellation = timerCheckCancellation = new CancellationTokenSource();
             Task.Run(() =>
             {
-                // The thread is kept so that stopTimerChecks can abort polling when the page
-                // disappears.
-                timerCheckThread = Thread.CurrentThread;
-
                 while (missingPrerequisites.Count > 0)
                 {
                     Thread.Sleep(timerFrequency);
+                    if (cancellation.IsCancellationRequested) return;
                     CheckFeatures();
                 }
 
-                timerCheckThread = null;
-                MainWindow.instance.Dispatcher.Invoke(() => MainWindow.instance.ShowNextPage());
+                MainWindow.instance.Dispatcher.Invoke(() => { if (!cancellation.IsCancellationRequested) MainWindow.instance.ShowNextPage(); });
             });
         }
 
         private void stopTimerChecks()
         {
-            if (timerCheckThread != null)
+            if (timerCheckCancellation != null)
             {
-                timerCheckThread.Abort();
-                timerCheckThread = null;
+                timerCheckCancellation.Cancel();
+                timerCheckCancellation = null;
             }
         }
     }

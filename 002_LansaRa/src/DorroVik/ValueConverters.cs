@@ -102,9 +102,9 @@ namespace DorroVik
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
         {
-            // Uses reference equality, so a boxed value equal to trueValue but a different object
-            // gives false.
-            return new object[] { trueValue, falseValue, value == trueValue };
+            // Compares by value, so a boxed value equal to trueValue but a different object gives
+            // true.
+            return new object[] { trueValue, falseValue, Equals(value, trueValue) };
         }
     }
 }

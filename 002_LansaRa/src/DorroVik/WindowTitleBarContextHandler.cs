@@ -28,7 +28,7 @@ namespace DorroVik
 
         /// <summary>
         /// Shared across all windows; each entry's key is its menu command ID, so adding a second
-        /// set with overlapping IDs throws on Add.
+        /// set with overlapping IDs replaces the earlier actions.
         /// </summary>
         private static Dictionary<int, Action> handlerMap = new Dictionary<int, Action>();
 
@@ -55,7 +55,7 @@ namespace DorroVik
                     // IDs follow the item's index, so the item at index 1 gets 1001 even if index
                     // 0 was a separator.
                     int indexActionButton = _SettingsSysMenuID + i;
-                    handlerMap.Add(indexActionButton, items[titel]);
+                    handlerMap[indexActionButton] = items[titel];
                     InsertMenu(systemMenu, indexSpacer, MF_BYPOSITION, indexActionButton, titel);
                 }
                 else

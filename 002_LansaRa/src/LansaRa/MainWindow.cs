@@ -15,8 +15,8 @@ namespace LansaRa
         public static MainWindow instance;
 
         /// <summary>
-        /// Set by ShowNextPage after it has already called PageWillDisappear, so the
-        /// CurrentWizardPage setter does not call it a second time. It is reset on every page
+        /// Set by ShowNextPage and ShowPreviousPage after they have called PageWillDisappear, so
+        /// the CurrentWizardPage setter does not call it a second time. It is reset on every page
         /// change.
         /// </summary>
         private bool PageWillDisappearCalled;
@@ -392,6 +392,7 @@ namespace LansaRa
                 else
                 {
                     Close();
+                    return;
                 }
             } while (!wizardPages[i].ShouldShowPage());
             // The current page may refuse the move. With no current page, as at startup, the move
@@ -402,7 +403,6 @@ namespace LansaRa
 
         internal void ShowPreviousPage()
         {
-            CurrentWizardPage.PageWillDisappear();
             int i = CurrentPageIndex;
             do
             {
@@ -413,7 +413,12 @@ namespace LansaRa
             if (i >= 0)
             {
                 if(CurrentWizardPage == null || CurrentWizardPage.ShowingPreviousPage(wizardPages[i]))
+                {
+                    // The outgoing page is notified once, and only when it is really left.
+                    CurrentWizardPage.PageWillDisappear();
+                    PageWillDisappearCalled = true;
                     CurrentPageIndex = i;
+                }
             }
         }
 
@@ -429,8 +434,8 @@ namespace LansaRa
             }
             else
                 CancelButtonShown = false;
-            // Back is disabled only on the first page.
-            BackButtonEnabled = index != 0;
+            // Back is disabled when no earlier page is shown.
+            BackButtonEnabled = wizardPages.Take(index).Any(x => x.ShouldShowPage());
         }
 
         private void CopyLogToClipboard()

@@ -19,9 +19,9 @@ namespace LansaRa
             Closing += MainWindow_Closing;
             if (DorroVik.UserConfigurations.installationMode == DorroVik.UserConfigurations.InstallationMode.VerySilent)
             {
-                // VerySilent hides the window but keeps its taskbar entry.
+                // VerySilent hides the window and its taskbar entry.
                 Visibility = System.Windows.Visibility.Hidden;
-                ShowInTaskbar = true;
+                ShowInTaskbar = false;
             }
         }
 
