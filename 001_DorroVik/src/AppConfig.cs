@@ -123,7 +123,7 @@ namespace DorroVik
                     // Options are matched case-insensitively by substring, so "/Silent" and
                     // "--silent" both match. The order of checks matters: "verysilent" must come
                     // before "silent" because it contains it.
-                    var arg = e.Args[i].ToLower();
+                    var arg = e.Args[i].ToLowerInvariant();
                     if (arg.Contains("stable"))
                     {
                         UserConfigurations.customContainerTag = "stable";

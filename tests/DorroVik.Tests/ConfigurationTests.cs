@@ -103,6 +103,28 @@ namespace DorroVik.Tests
         }
 
         [Fact]
+        public void AnExcelAddinForAllUsersGetsItsValuesAndPromptsResetInTheDefaultProfile()
+        {
+            const string defaultXlAddinPath = ".DEFAULT\\Software\\Zalvonix\\Palo\\XlAddin";
+            try
+            {
+                Registry.Users.CreateSubKey(defaultXlAddinPath + "\\Forms\\ClearCube").Dispose();
+                ExcelAddinRegister.CreateExcelRegistryEntries(true);
+                using (var key = Registry.Users.OpenSubKey(defaultXlAddinPath))
+                {
+                    Assert.Equal(1, key.GetValue("Active"));
+                    Assert.Equal(new string[0], key.OpenSubKey("Forms").GetSubKeyNames());
+                }
+                Assert.Null(Registry.CurrentUser.OpenSubKey("Software\\Zalvonix\\Palo\\XlAddin"));
+            }
+            finally
+            {
+                Registry.Users.DeleteSubKeyTree(".DEFAULT\\Software\\Zalvonix", false);
+                RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).DeleteSubKeyTree("Software\\Zalvonix\\PaloSuite", false);
+            }
+        }
+
+        [Fact]
         public void TheOfficeAddinAloneGetsItsOfficeRegistryValues()
         {
             const string officeAddinPath = "Software\\Zalvonix\\Palo\\OAddin";

@@ -4,6 +4,9 @@ using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -45,6 +48,25 @@ namespace LansaRa.Tests
             Assert.Equal(new[] { "log\\" }, File.ReadAllLines(InstallationRegister.RegisterPath(InstallationRegister.RegisterType.Uninstallation)));
             Assert.False(File.Exists(shortcut));
             Assert.False(Directory.Exists(startMenu));
+        }
+
+        [Fact]
+        public void LogLinesFromThePageAndTheRemovalThreadAreAllWrittenInTheirOrder()
+        {
+            UserConfigurations.installationDirectory = directory;
+            Directory.CreateDirectory(UserConfigurations.logDirectory);
+            var removal = Task.Run(() => { for (int i = 0; i < 200; i++) Logger.Log("removal " + i); });
+            for (int i = 0; i < 200; i++) Logger.Log("page " + i);
+            removal.Wait();
+            string[] lines = new string[0];
+            for (int wait = 0; wait < 100 && lines.Length < 400; wait++)
+            {
+                Thread.Sleep(100);
+                lines = File.ReadAllLines(UserConfigurations.LogFilePath);
+            }
+
+            foreach (var source in new[] { "page ", "removal " })
+                Assert.Equal(Enumerable.Range(0, 200).Select(i => source + i), lines.Select(x => x.Substring(22)).Where(x => x.StartsWith(source)));
         }
     }
 }

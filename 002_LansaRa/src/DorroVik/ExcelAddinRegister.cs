@@ -216,7 +216,7 @@ namespace DorroVik
 			{
 				try
 				{
-					Process ces = Process.Start(new ProcessStartInfo
+					using (Process ces = Process.Start(new ProcessStartInfo
 					{
 						FileName = cesPath,
 						Verb = "runas",
@@ -225,8 +225,8 @@ namespace DorroVik
 						ErrorDialog = false,
 						WorkingDirectory = component.InstallationPath
 
-					});
-					ces.WaitForExit();
+					}))
+						ces.WaitForExit();
 				}
 				catch (Exception e)
 				{
@@ -235,7 +235,7 @@ namespace DorroVik
 			}
 			try
 			{
-				Process changeTo = Process.Start(new ProcessStartInfo
+				using (Process changeTo = Process.Start(new ProcessStartInfo
 				{
 					FileName = changeToScriptPath,
 					Verb = "runas",
@@ -244,8 +244,8 @@ namespace DorroVik
 					ErrorDialog = false,
 					WorkingDirectory = component.InstallationPath
 
-				});
-				changeTo.WaitForExit();
+				}))
+					changeTo.WaitForExit();
 			}
 			catch (Exception e)
 			{
@@ -330,10 +330,10 @@ namespace DorroVik
 					Utilities.SetValue(Uaddin, "ActiveConnection", "localhost", allUsers);
 
 					// delete Forms keys (prompts should be active after installation)
-					CUxlAddin.DeleteSubKeyTree("Forms\\ClearCube", false);
-					CUxlAddin.DeleteSubKeyTree("Forms\\ImportWizard", false);
-					CUxlAddin.DeleteSubKeyTree("Forms\\ExportWizard", false);
-					CUxlAddin.DeleteSubKeyTree("Forms\\SVSEditor", false);
+					Uaddin.DeleteSubKeyTree("Forms\\ClearCube", false);
+					Uaddin.DeleteSubKeyTree("Forms\\ImportWizard", false);
+					Uaddin.DeleteSubKeyTree("Forms\\ExportWizard", false);
+					Uaddin.DeleteSubKeyTree("Forms\\SVSEditor", false);
 
                     //Remove wipe DSN, if there
                     baseKey64.DeleteSubKeyTree("SOFTWARE\\ODBC\\ODBC.INI\\DWH_BIKER", false);
@@ -343,7 +343,11 @@ namespace DorroVik
 				{
 					Logger.LogError(e);
 				}
+				foreach (RegistryKey key in new[] { CUManager, UManager, CUxlAddin, UxlAddin, CbaseKey })
+					key?.Dispose();
 			}
+			foreach (RegistryKey key in new[] { baseKey, baseKey64, CUbaseKey, Ubase, Cbase })
+				key.Dispose();
 		}
 
 		// these registry entries are global and not user specific so we cannot use the UserRegistryInformation object
@@ -374,7 +378,11 @@ namespace DorroVik
 				{
 					Logger.LogError(e);
 				}
+				CUoAddin?.Dispose();
+				UoAddin?.Dispose();
 			}
+			CUbaseKey.Dispose();
+			Ubase.Dispose();
 		}
 				
 		/// <summary>

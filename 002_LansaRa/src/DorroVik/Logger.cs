@@ -10,23 +10,18 @@ namespace DorroVik
 	public static class Logger
 	{
 		internal static List<string> setupLog = new List<string>();
-		private static Task logFileTask;
+		private static Task logFileTask = Task.CompletedTask;
 		internal static void Log(string log)
 		{
 			Console.WriteLine(log);
-			setupLog.Add(log);
-			// Each call queues work that waits for the previous file write before starting its
-			// own, with up to three tries 200 ms apart; a line that still fails is dropped
-			// silently.
-			Task.Run(() =>
+			lock (setupLog)
 			{
-				if (logFileTask != null && !logFileTask.IsCompleted)
-				{
-					logFileTask.Wait();
-				}
-
+				setupLog.Add(log);
+				// Each call queues its file write behind the previous one, in the order of the
+				// calls, with up to three tries 200 ms apart; a line that still fails is dropped
+				// silently.
 				// Writing to the Log file needs to be sequential but in a background thread
-				logFileTask = Task.Run(() =>
+				logFileTask = logFileTask.ContinueWith(previous =>
 				{
 					for (int i = 0; i < 3; i++)
 					{
@@ -39,8 +34,8 @@ namespace DorroVik
 						}
 						break;
 					}
-				});
-			});
+				}, TaskScheduler.Default);
+			}
 		}
 		internal static void LogError(Exception e, int i = 0)
 		{

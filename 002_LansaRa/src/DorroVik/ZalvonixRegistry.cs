@@ -22,7 +22,6 @@ namespace DorroVik
 		}
 		internal static void CreateRegistryInformation()
 		{
-			var registryKey = OpenOrCreateZalvonixRegistryKey();
 			foreach (Component component in UserConfigurations.selectedClientComponents)
 			{
 				ExcelAddinRegister.ProductDirectoryType productType = component.Name == "ExcelAddin" ? ExcelAddinRegister.ProductDirectoryType.ExcelAddin : ExcelAddinRegister.ProductDirectoryType.OfficeAddin;
@@ -42,7 +41,10 @@ namespace DorroVik
 					}
 				}
 			}
-			SaveUserConfigurations(registryKey);
+			using (var registryKey = OpenOrCreateZalvonixRegistryKey())
+			{
+				SaveUserConfigurations(registryKey);
+			}
 		}
 
 		public static RegistryKey OpenOldZalvonixRegistryKey()

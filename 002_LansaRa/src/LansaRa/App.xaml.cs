@@ -24,7 +24,7 @@ namespace LansaRa
 
             for (int i = 0; i < e.Args.Length; i++)
             {
-                string arg = e.Args[i].ToLower();
+                string arg = e.Args[i].ToLowerInvariant();
                 // Matching is a case-insensitive substring test. "verysilent" is checked first
                 // because it also contains "silent". Because of the else-if chain, one argument
                 // sets at most one option, so a single argument naming both silent and wipe sets

@@ -28,9 +28,11 @@ namespace LansaRa
             // Add-ins are unregistered before RemoveFiles deletes the installed files.
             RemoveComponents();
             RemoveRegistryKeys();
+            IncreaseInstallationProgress();
 
 			SetupStatus(Translations.Strings.UNINSTALLATION_STEP_REMOVING_FILES);
 			RemoveFiles();
+			IncreaseInstallationProgress();
 			// Wipe removes configuration files and keys. Otherwise, the older add-ins are enabled
 			// again for both product directory types.
 			if (UserConfigurations.Wipe)
@@ -109,10 +111,10 @@ namespace LansaRa
                             WindowStyle = ProcessWindowStyle.Hidden,
                             WorkingDirectory = dllPath,
                         };
-                        Process process = Process.Start(info);
                         // Each script must finish before the next one runs and before the files
                         // are deleted.
-                        process.WaitForExit();
+                        using (Process process = Process.Start(info))
+                            process.WaitForExit();
                     }
                 }
 			}
@@ -149,12 +151,14 @@ namespace LansaRa
 
         private static void RemoveConfigurationRegistryKeys()
         {
-            RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Default);
-            RegistryKey defaultUserKey = RegistryKey.OpenBaseKey(RegistryHive.Users, RegistryView.Default);
-            // The current user and the .DEFAULT profile are both cleared. Passing false means a
-            // missing tree is not an error.
-            defaultUserKey.DeleteSubKeyTree(@".DEFAULT\Software\Zalvonix", false);
-            key.DeleteSubKeyTree(@"SOFTWARE\Zalvonix", false);
+            using (RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Default))
+            using (RegistryKey defaultUserKey = RegistryKey.OpenBaseKey(RegistryHive.Users, RegistryView.Default))
+            {
+                // The current user and the .DEFAULT profile are both cleared. Passing false means a
+                // missing tree is not an error.
+                defaultUserKey.DeleteSubKeyTree(@".DEFAULT\Software\Zalvonix", false);
+                key.DeleteSubKeyTree(@"SOFTWARE\Zalvonix", false);
+            }
         }
 
         internal static void FinishInstallation()
