@@ -62,7 +62,7 @@ namespace DorroVik
             var installResult = !excel && !office ? DoDownloadPart(stepsForDownloadProgress) : DoLocalPart(excel, office);
             // Provided after the install part, which removes the old version's registered files.
             ProvideUninstaller();
-            ProvideUpdaterExecuteable();
+            ProvideUpdaterExecutable();
             if (installResult != InstallationResult.Success) return InstallationResult.Failed;
             IncreaseInstallationProgress();
 
@@ -287,8 +287,8 @@ namespace DorroVik
                 return InstallationResult.Failed;
             }
 
-            string wd = Path.Combine(component.InstallationPath, "cert");
-            string certPath = Path.Combine(wd, "client.pem");
+            string certDirectory = Path.Combine(component.InstallationPath, "cert");
+            string certPath = Path.Combine(certDirectory, "client.pem");
             if (UserConfigurations.customCertificatePath != null && File.Exists(UserConfigurations.customCertificatePath))
             {
                 File.Copy(UserConfigurations.customCertificatePath, certPath, true);
@@ -312,7 +312,7 @@ namespace DorroVik
 
                 if (replaceCertWithSample)
                 {
-                    File.Copy(Path.Combine(wd, "client.pem.sample"), certPath, true);
+                    File.Copy(Path.Combine(certDirectory, "client.pem.sample"), certPath, true);
                 }
 
                 if (MainWindow.instance.isDemoInstaller && isOldTrialCertificate)
@@ -371,9 +371,9 @@ namespace DorroVik
                     var existingConnFile = UserConfigurations.ExcelConnectionsFilePath;
                     if (File.Exists(existingConnFile) && File.Exists(connectionsPath))
                     {
-                        var item1 = File.ReadAllText(existingConnFile);
-                        var item2 = File.ReadAllText(connectionsPath);
-                        var merged = ExcelUtils.MergeConnectionStrings(item1, item2);
+                        var existing = File.ReadAllText(existingConnFile);
+                        var added = File.ReadAllText(connectionsPath);
+                        var merged = ExcelUtils.MergeConnectionStrings(existing, added);
                         File.WriteAllText(existingConnFile, merged);
                     }
                 });
@@ -672,7 +672,7 @@ namespace DorroVik
             return Directory.Exists(Path.Combine(UserConfigurations.installationDirectory, component.FileName));
         }
 
-        static void ProvideUpdaterExecuteable()
+        static void ProvideUpdaterExecutable()
         {
             // dynamically copy the current (running) exectuable to be a part of the installation under this name
             string currentLocation = System.Reflection.Assembly.GetEntryAssembly().Location;

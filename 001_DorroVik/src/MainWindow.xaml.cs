@@ -196,18 +196,18 @@ namespace DorroVik
 
         // Installation started
 
-        private bool _InstallationStarded = false;
+        private bool _InstallationStarted = false;
 
-        public bool InstallationStarded
+        public bool InstallationStarted
         {
-            get { return _InstallationStarded; }
+            get { return _InstallationStarted; }
             set
             {
-                if (_InstallationStarded != value)
+                if (_InstallationStarted != value)
                 {
                     // handle new value
 
-                    this._InstallationStarded = value;
+                    this._InstallationStarted = value;
 
                     // Back is disabled once installation starts. It is re-enabled if the flag is
                     // cleared.

@@ -28,13 +28,13 @@ namespace DorroVik
 
             for (int i = 0; i < childrenCount; i++)
             {
-                var childStackPanel = VisualTreeHelper.GetChild(element, i) as FrameworkElement;
-                children[i] = childStackPanel;
+                var child = VisualTreeHelper.GetChild(element, i) as FrameworkElement;
+                children[i] = child;
 
                 // Parents are added before their descendants, and each level is listed before the
                 // next: the result is breadth-then-depth by sibling order, not strict document
                 // order.
-                if (childStackPanel != null && where(childStackPanel)) foundChildren.Add(childStackPanel);
+                if (child != null && where(child)) foundChildren.Add(child);
             }
 
             if (recursive)

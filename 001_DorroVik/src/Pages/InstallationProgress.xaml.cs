@@ -122,7 +122,7 @@ namespace DorroVik.Pages
                 ProgressState = TaskbarItemProgressState.Normal
             };
 
-            MainWindow.instance.InstallationStarded = true;
+            MainWindow.instance.InstallationStarted = true;
             // The installation runs on the thread pool so the window stays responsive; anything
             // touching the window from inside must go through the dispatcher.
             await Task.Run(() =>

@@ -49,10 +49,10 @@ namespace DorroVik.Pages
 
             IsValid = false;
 
-            missingPrerequisites.CollectionChanged += InstalledFeatures_CollectionChanged;
+            missingPrerequisites.CollectionChanged += MissingPrerequisites_CollectionChanged;
         }
 
-        private void InstalledFeatures_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        private void MissingPrerequisites_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             FeatureList = string.Join("\n", missingPrerequisites.Select(x => "• " + x.displayName));
         }

@@ -46,10 +46,10 @@ namespace DorroVik
 							subFolder = "office-addin";
 							break;
 					}
-					var excelAddinPath = Path.Combine(zalvonixBasePath, subFolder);
-					if (Directory.Exists(excelAddinPath))
+					var addinPath = Path.Combine(zalvonixBasePath, subFolder);
+					if (Directory.Exists(addinPath))
 					{
-						availableAddinPaths.Add(excelAddinPath);
+						availableAddinPaths.Add(addinPath);
 					}
 				}
 			}
@@ -73,10 +73,10 @@ namespace DorroVik
 								subFolder = "oaddin";
 								break;
 						}
-						var excelAddinPath = Path.Combine(zalvonixBasePath, subFolder);
-						if (Directory.Exists(excelAddinPath))
+						var addinPath = Path.Combine(zalvonixBasePath, subFolder);
+						if (Directory.Exists(addinPath))
 						{
-							availableAddinPaths.Add(excelAddinPath);
+							availableAddinPaths.Add(addinPath);
 						}
 					}
 				}
@@ -143,28 +143,28 @@ namespace DorroVik
 		}
 		private static void createOldAddinShortcuts(string addinPath)
 		{
-			string cesPath = Path.Combine(Path.Combine(addinPath, "Starter.exe"));
+			string starterPath = Path.Combine(addinPath, "Starter.exe");
 			string localFilePath = Path.Combine(addinPath, "LOCAL");
-			if (!File.Exists(cesPath))
+			if (!File.Exists(starterPath))
 				return;
 			// A LOCAL marker file in the add-in folder means a per-user install; without it the
 			// shortcuts go to the all-users desktop and start menu.
-			bool local = !File.Exists(localFilePath);
-			string desktopFolder = local ? Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory) : Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-			string startMenuFolder = local ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonStartMenu), Config.startmenuDirectory) : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.StartMenu), Config.startmenuDirectory);
+			bool allUsers = !File.Exists(localFilePath);
+			string desktopFolder = allUsers ? Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory) : Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+			string startMenuFolder = allUsers ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonStartMenu), Config.startmenuDirectory) : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.StartMenu), Config.startmenuDirectory);
 			// Shortcut file names come from the ExcelAddin component; when it is not selected no
 			// shortcut is made.
 			Component excelAddin = UserConfigurations.selectedClientComponents.FirstOrDefault(x => x.Name == "ExcelAddin");
 		
 			if (excelAddin != null)
 			{
-				WindowsUtils.CreateShortcut(Path.Combine(desktopFolder, excelAddin.DesktopShortcut), cesPath, Strings.SHORTCUT_DESCRIPTION_EXCEL_ADDIN, null);
+				WindowsUtils.CreateShortcut(Path.Combine(desktopFolder, excelAddin.DesktopShortcut), starterPath, Strings.SHORTCUT_DESCRIPTION_EXCEL_ADDIN, null);
 				if (!Directory.Exists(startMenuFolder))
 				{
 					Directory.CreateDirectory(startMenuFolder);
 				}
 
-				WindowsUtils.CreateShortcut(Path.Combine(startMenuFolder, excelAddin.StartmenuShortcut), cesPath, Strings.SHORTCUT_DESCRIPTION_EXCEL_ADDIN, null);
+				WindowsUtils.CreateShortcut(Path.Combine(startMenuFolder, excelAddin.StartmenuShortcut), starterPath, Strings.SHORTCUT_DESCRIPTION_EXCEL_ADDIN, null);
 			}
 		}
 		/// <summary>
@@ -302,38 +302,38 @@ namespace DorroVik
 					UxlAddin = Ubase.CreateSubKey(".DEFAULT\\Software\\Zalvonix\\Palo\\XlAddin");
 
 				// Local Machine registry
-				RegistryKey CbaseKey = baseKey.OpenSubKey("Software\\Zalvonix\\PaloSuite", true);
-				if (CbaseKey == null)
-					CbaseKey = baseKey.CreateSubKey("Software\\Zalvonix\\PaloSuite");
+				RegistryKey suiteKey = baseKey.OpenSubKey("Software\\Zalvonix\\PaloSuite", true);
+				if (suiteKey == null)
+					suiteKey = baseKey.CreateSubKey("Software\\Zalvonix\\PaloSuite");
 				// The values below go to .DEFAULT for all users, else to the current user.
-				RegistryKey CbManager = allUsers ? UManager : CUManager;
-				RegistryKey Uaddin = allUsers ? UxlAddin : CUxlAddin;
+				RegistryKey manager = allUsers ? UManager : CUManager;
+				RegistryKey xlAddin = allUsers ? UxlAddin : CUxlAddin;
 
 				try
 				{
-					Utilities.SetValue(CbaseKey, "Machine_ID", "3a4ab584e16857df", false);
+					Utilities.SetValue(suiteKey, "Machine_ID", "3a4ab584e16857df", false);
 					if (!allUsers) // seams to be a default for all users
 					{
-						Utilities.SetValue(CbManager, "Threshold", 5000, true);
+						Utilities.SetValue(manager, "Threshold", 5000, true);
 					}
-					Utilities.SetValue(Uaddin, "Active", 1, false);
-					Utilities.SetValue(Uaddin, "ActiveCube", "Sales", allUsers);
-					Utilities.SetValue(Uaddin, "ActiveDB", "Demo", allUsers);
-					Utilities.SetValue(Uaddin, "ActiveLanguage", CultureInfo.CurrentCulture.Name, allUsers);
-					Utilities.SetValue(Uaddin, "LogFilePath", UserConfigurations.logDirectory, false);
-					Utilities.SetValue(Uaddin, "DisableModeller", GenerateDisableModellerHash(), false);
-					Utilities.SetValue(Uaddin, "TemplatePath", UserConfigurations.ZalvonixDocumentsPath, false);
-					Utilities.SetValue(Uaddin, "EnableWebDialogPreview", 1, false);
-					Utilities.SetValue(Uaddin, "EnableFormulaValidation", 1, false);
-					Utilities.SetValue(Uaddin, "ExcelPath", "EXCEL.EXE", true);
-					Utilities.SetValue(Uaddin, "ShowInfoBox", "True", false);
-					Utilities.SetValue(Uaddin, "ActiveConnection", "localhost", allUsers);
+					Utilities.SetValue(xlAddin, "Active", 1, false);
+					Utilities.SetValue(xlAddin, "ActiveCube", "Sales", allUsers);
+					Utilities.SetValue(xlAddin, "ActiveDB", "Demo", allUsers);
+					Utilities.SetValue(xlAddin, "ActiveLanguage", CultureInfo.CurrentCulture.Name, allUsers);
+					Utilities.SetValue(xlAddin, "LogFilePath", UserConfigurations.logDirectory, false);
+					Utilities.SetValue(xlAddin, "DisableModeller", GenerateDisableModellerHash(), false);
+					Utilities.SetValue(xlAddin, "TemplatePath", UserConfigurations.ZalvonixDocumentsPath, false);
+					Utilities.SetValue(xlAddin, "EnableWebDialogPreview", 1, false);
+					Utilities.SetValue(xlAddin, "EnableFormulaValidation", 1, false);
+					Utilities.SetValue(xlAddin, "ExcelPath", "EXCEL.EXE", true);
+					Utilities.SetValue(xlAddin, "ShowInfoBox", "True", false);
+					Utilities.SetValue(xlAddin, "ActiveConnection", "localhost", allUsers);
 
 					// delete Forms keys (prompts should be active after installation)
-					Uaddin.DeleteSubKeyTree("Forms\\ClearCube", false);
-					Uaddin.DeleteSubKeyTree("Forms\\ImportWizard", false);
-					Uaddin.DeleteSubKeyTree("Forms\\ExportWizard", false);
-					Uaddin.DeleteSubKeyTree("Forms\\SVSEditor", false);
+					xlAddin.DeleteSubKeyTree("Forms\\ClearCube", false);
+					xlAddin.DeleteSubKeyTree("Forms\\ImportWizard", false);
+					xlAddin.DeleteSubKeyTree("Forms\\ExportWizard", false);
+					xlAddin.DeleteSubKeyTree("Forms\\SVSEditor", false);
 
                     //Remove wipe DSN, if there
                     baseKey64.DeleteSubKeyTree("SOFTWARE\\ODBC\\ODBC.INI\\DWH_BIKER", false);
@@ -343,7 +343,7 @@ namespace DorroVik
 				{
 					Logger.LogError(e);
 				}
-				foreach (RegistryKey key in new[] { CUManager, UManager, CUxlAddin, UxlAddin, CbaseKey })
+				foreach (RegistryKey key in new[] { CUManager, UManager, CUxlAddin, UxlAddin, suiteKey })
 					key?.Dispose();
 			}
 			foreach (RegistryKey key in new[] { baseKey, baseKey64, CUbaseKey, Ubase, Cbase })

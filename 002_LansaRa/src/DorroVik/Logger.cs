@@ -37,14 +37,14 @@ namespace DorroVik
 				}, TaskScheduler.Default);
 			}
 		}
-		internal static void LogError(Exception e, int i = 0)
+		internal static void LogError(Exception e, int depth = 0)
 		{
 			Log(e.Message + "\n" + e.StackTrace);
 			// Inner exceptions are followed at most five levels deep.
-			if (e.InnerException != null && i < 5)
+			if (e.InnerException != null && depth < 5)
 			{
 				Log("Inner Exception:");
-				LogError(e.InnerException, i + 1);
+				LogError(e.InnerException, depth + 1);
 			}
 		}
         internal enum AlertStyle

@@ -46,21 +46,21 @@ namespace DorroVik
 
             for (int i = 0; i < items.Count; i++)
             {
-                string titel = items.Keys.ElementAt(i);
+                string title = items.Keys.ElementAt(i);
                 // Items are inserted by position starting at 5; e.g. three items land at positions
                 // 5, 6 and 7.
-                int indexSpacer = 5 + i;
-                if (titel.Trim() != "")
+                int position = 5 + i;
+                if (title.Trim() != "")
                 {
                     // IDs follow the item's index, so the item at index 1 gets 1001 even if index
                     // 0 was a separator.
-                    int indexActionButton = _SettingsSysMenuID + i;
-                    handlerMap[indexActionButton] = items[titel];
-                    InsertMenu(systemMenu, indexSpacer, MF_BYPOSITION, indexActionButton, titel);
+                    int sysMenuID = _SettingsSysMenuID + i;
+                    handlerMap[sysMenuID] = items[title];
+                    InsertMenu(systemMenu, position, MF_BYPOSITION, sysMenuID, title);
                 }
                 else
                 {
-                    InsertMenu(systemMenu, indexSpacer, MF_BYPOSITION | MF_SEPARATOR, 0, string.Empty);
+                    InsertMenu(systemMenu, position, MF_BYPOSITION | MF_SEPARATOR, 0, string.Empty);
                 }
             }
 

@@ -51,7 +51,7 @@ namespace LansaRa
 
         private Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
-            string excutingAssemblyName = Assembly.GetExecutingAssembly().GetName().Name;
+            string executingAssemblyName = Assembly.GetExecutingAssembly().GetName().Name;
             AssemblyName argsAssemblyName = new AssemblyName(args.Name);
             string lang;
             string resourceName;
@@ -60,12 +60,12 @@ namespace LansaRa
                 // The culture name becomes a resource folder name. Example: "de" becomes "de-DE",
                 // which becomes "de_DE".
                 lang = CultureInfo.CreateSpecificCulture(argsAssemblyName.CultureName).Name.Replace('-', '_');
-                resourceName = excutingAssemblyName + ".Resources.Assemblies.Translations." + lang + "." + argsAssemblyName.Name + ".txt";
+                resourceName = executingAssemblyName + ".Resources.Assemblies.Translations." + lang + "." + argsAssemblyName.Name + ".txt";
             }
             else
             {
                 // Any other assembly is loaded from an embedded .dll named after it.
-                resourceName = excutingAssemblyName + ".Resources.Assemblies." + argsAssemblyName.Name + ".dll";
+                resourceName = executingAssemblyName + ".Resources.Assemblies." + argsAssemblyName.Name + ".dll";
             }
 
             try

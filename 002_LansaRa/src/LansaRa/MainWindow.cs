@@ -175,23 +175,23 @@ namespace LansaRa
             }
         }
 
-        private bool _InstallationStarded = false;
+        private bool _InstallationStarted = false;
 
-        public bool InstallationStarded
+        public bool InstallationStarted
         {
             get
             {
-                return _InstallationStarded;
+                return _InstallationStarted;
             }
             set
             {
-                if (_InstallationStarded != value)
+                if (_InstallationStarted != value)
                 {
-                    _InstallationStarded = value;
+                    _InstallationStarted = value;
                     // Back is disabled while the uninstallation runs and enabled again when the
                     // flag is cleared.
                     BackButtonEnabled = !value;
-                    this.OnPropertyChanged("InstallationStarded");
+                    this.OnPropertyChanged("InstallationStarted");
                 }
             }
         }

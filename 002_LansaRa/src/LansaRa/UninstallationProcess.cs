@@ -86,12 +86,12 @@ namespace LansaRa
 
 		private static void DisableOfficeComponent(Component component)
 		{
-			string dllPath = component.InstallationPath;
+			string componentPath = component.InstallationPath;
 			// Both the 32-bit and 64-bit scripts run. Any that are missing are skipped.
 			string[] batchPaths =
 			{
-				Path.Combine( dllPath, "Unregister32.cmd"),
-				Path.Combine( dllPath, "Unregister64.cmd")
+				Path.Combine( componentPath, "Unregister32.cmd"),
+				Path.Combine( componentPath, "Unregister64.cmd")
 			};
 
 			try
@@ -109,7 +109,7 @@ namespace LansaRa
                             ErrorDialog = false,
                             Verb = "runas",
                             WindowStyle = ProcessWindowStyle.Hidden,
-                            WorkingDirectory = dllPath,
+                            WorkingDirectory = componentPath,
                         };
                         // Each script must finish before the next one runs and before the files
                         // are deleted.

@@ -96,7 +96,7 @@ namespace DorroVik.Pages
                 ProgressState = System.Windows.Shell.TaskbarItemProgressState.Normal
             };
 
-            MainWindow.instance.InstallationStarded = true;
+            MainWindow.instance.InstallationStarted = true;
             // Runs off the UI thread; UI changes below go through the Dispatcher.
             await Task.Run(() =>
             {
