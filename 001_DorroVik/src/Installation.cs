@@ -112,7 +112,7 @@ namespace DorroVik
                     if (component.Name == "ExcelAddin")
                     {
                         SetupStatus($"{Translations.Strings.INSTALLATION_STEP_DOWNLOAD} ({progress}%)", false);
-                        var excelDownloadSteps = stepsForDownloadProgress / (double)100 * progress;
+                        var excelDownloadSteps = stepsForDownloadProgress / 100.0 * progress;
                         SetInstallationProgress(baseDownloadProgressStep + excelDownloadSteps);
                     }
                 },
@@ -162,8 +162,7 @@ namespace DorroVik
 
             IncreaseInstallationProgress();
             SetupStatus(Translations.Strings.INSTALLATION_STEP_REGISTRATION, true);
-            var result = isExcel ? InstallExcelComponent(component) : InstallOfficeComponent(component);
-            return result;
+            return isExcel ? InstallExcelComponent(component) : InstallOfficeComponent(component);
         }
 
         static InstallationResult DoLocalPart(bool doExcel, bool doOffice)
@@ -401,13 +400,12 @@ namespace DorroVik
 
         static InstallationResult InstallOfficeComponent(Component component)
         {
-            InstallationResult r = InstallationResult.Success;
             if (!ExcelAddinRegister.EnableMSOfficeComponent(component))
             {
                 return InstallationResult.Failed;
             }
 
-            var action = new Action(() =>
+            return DestructiveAction(() =>
             {
                 try
                 {
@@ -419,10 +417,6 @@ namespace DorroVik
                     ExcelAddinRegister.CreateOfficeRegistryEntries(false);
                 }
             });
-
-            r = DestructiveAction(action);
-
-            return r;
         }
 
         public static string DownloadTrialConnection(string trialId)

@@ -20,7 +20,7 @@ namespace DorroVik
             else if (targetType == typeof(Visibility?))
             {
                 // For Visibility? a null input is treated as false, giving Visible.
-                return (bool)((bool?)value ?? false) ? Visibility.Collapsed : Visibility.Visible;
+                return ((bool?)value ?? false) ? Visibility.Collapsed : Visibility.Visible;
             }
             else
             {
@@ -34,7 +34,7 @@ namespace DorroVik
             {
                 // Null maps to Collapsed and so returns true. Only Collapsed counts as true, while
                 // Hidden and Visible both give false.
-                return (Visibility)((Visibility?)value ?? Visibility.Collapsed) == Visibility.Collapsed;
+                return ((Visibility?)value ?? Visibility.Collapsed) == Visibility.Collapsed;
             }
             else
             {

@@ -28,8 +28,8 @@ namespace DorroVik
                 // below then returns an empty list for them.
                 FrameworkElement child = VisualTreeHelper.GetChild(element, index) as FrameworkElement;
                 children[index] = child;
-                if (child is FrameworkElement && where((FrameworkElement)child))
-                    results.Add((FrameworkElement)child);
+                if (child is FrameworkElement && where(child))
+                    results.Add(child);
             }
             if (!recursive)
                 return results;

@@ -77,7 +77,7 @@ namespace DorroVik
 				{
 					string valueName = attribute.customName ?? property.Name;
 
-					var value = (typeof(FieldInfo).IsAssignableFrom(property.GetType()) ? (property as FieldInfo).GetValue(null) : (property as PropertyInfo).GetValue(null));
+					var value = (property is FieldInfo ? (property as FieldInfo).GetValue(null) : (property as PropertyInfo).GetValue(null));
 					if (attribute.converter != null)
 					{
 						var converterInstance = Activator.CreateInstance(attribute.converter);
@@ -114,7 +114,7 @@ namespace DorroVik
 							value = attribute.converter.GetMethod("ReadConverter").Invoke(converterInstance, new object[] { value });
 						}
 
-						if (typeof(FieldInfo).IsAssignableFrom(property.GetType()))
+						if (property is FieldInfo)
 						{
 							(property as FieldInfo).SetValue(null, value);
 						}

@@ -215,23 +215,23 @@ namespace LansaRa
             if (log) DorroVik.Logger.Log( status);
             // Invoke runs on the UI thread and blocks until the update is applied, so this can be
             // called from a worker thread.
-            MainWindow.instance.Dispatcher.Invoke(new Action(() => {
+            MainWindow.instance.Dispatcher.Invoke(() => {
                 installationProgressPage.CurrentInstallationStep = status;
-            }));
+            });
         }
 
         internal static void IncreaseInstallationProgress()
         {
-            MainWindow.instance.Dispatcher.Invoke(new Action(() => {
+            MainWindow.instance.Dispatcher.Invoke(() => {
                 installationProgressPage.CurrentInstallationStepIndex++;
-            }));
+            });
         }
 
         internal static void SetInstallationProgress(double index)
         {
-            MainWindow.instance.Dispatcher.Invoke(new Action(() => {
+            MainWindow.instance.Dispatcher.Invoke(() => {
                 installationProgressPage.CurrentInstallationStepIndex = index;
-            }));
+            });
         }
 
         internal static double GetInstallationProgress()

@@ -1,5 +1,3 @@
-using LansaRa;
-
 namespace LansaRa
 {
     /// <summary>
