@@ -157,7 +157,7 @@ namespace DorroVik
 
             IncreaseInstallationProgress();
             SetupStatus(Translations.Strings.INSTALLATION_STEP_EXTRACTION, true);
-            var extractResult = DestructiveAction(() => UnzipCore(component, tmpPath), retries: 3);
+            var extractResult = DestructiveAction(() => UnzipCore(component, tmpPath), retries: Config.defaultExceptionRetries);
             if (extractResult != InstallationResult.Success) return extractResult;
 
             IncreaseInstallationProgress();
@@ -481,7 +481,7 @@ namespace DorroVik
                                                 ));
                                               progressHandler?.downloadCompleted?.Invoke(component);
                                           }
-                                      }, retries: 3);
+                                      }, retries: Config.defaultExceptionRetries);
             if (r != InstallationResult.Success) return r;
 
             r = DestructiveAction(() =>
@@ -492,7 +492,7 @@ namespace DorroVik
                                       }
 
                                       progressHandler?.extractCompleted?.Invoke(component);
-                                  }, retries: 3);
+                                  }, retries: Config.defaultExceptionRetries);
 
             return r;
         }
